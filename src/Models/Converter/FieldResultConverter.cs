@@ -1,0 +1,139 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using UMAScriptParse.Models.Response;
+using UMAScriptParse.Models.Response.Interfaces;
+
+namespace UMAScriptParse.Models.Converter
+{
+    /// <summary>
+    /// Chooses the concrete IFieldResult from the names and shapes of the JSON properties, with
+    /// FieldResult as the fallback.
+    /// </summary>
+    public class FieldResultConverter : JsonConverter
+    {
+        public override bool CanConvert(Type objectType)
+        {
+            return objectType == typeof(IFieldResult);
+        }
+
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            IFieldResult column = null;
+            // The object is buffered so it can be inspected first and then replayed into the
+            // chosen instance.
+            JObject item = serializer.Deserialize<JObject>(reader);
+            var properties = item.Properties();
+            bool isFieldResult = false;
+            foreach (var property in properties)
+            {
+                // Names are matched without regard to case, and properties are visited in document
+                // order, so the first deciding property wins.
+                var name = property.Name.ToLower();
+                if (name == "tableresults")
+                {
+                    column = GetObject<FieldTableResult>();
+                    break;
+                }
+                if (name == "origindata")
+                {
+                    column = GetObject<FieldParseResult>();
+                    break;
+                }
+                // Once a property marks the result as plain, list probing stops, but a later
+                // "tableresults" or "origindata" still decides.
+                if (!isFieldResult)
+                {
+                    CheckFieldResultPropery(property, ref column, ref isFieldResult, name == "parserparsedata");
+                    if (column != null)
+                    {
+                        break;
+                    }
+                }
+            }
+
+            if (column == null)
+            {
+                 column = GetObject<FieldResult>();                
+            }
+            
+            
+            // Populate fills the chosen instance's members, which avoids deserializing to the
+            // interface and re-entering this converter.
+            serializer.Populate(item.CreateReader(), column);
+            return column;
+        }
+
+        /// <summary>
+        /// Only array values holding objects are probed, and the first inner property that settles
+        /// the shape returns at once. Example: {"items":[{"a":{"x":1}}]} gives FieldListResult,
+        /// while {"items":[{"a":"x"}]} marks a plain result.
+        /// </summary>
+        private void CheckFieldResultPropery(JProperty property, ref IFieldResult column, ref bool isFieldResult, bool IsParserParseData)
+        {
+            if (property.Value is JArray arr && arr != null)
+            {
+                foreach (var arrItem in arr)
+                {
+                    if (arrItem is JObject prop && prop != null)
+                    {
+                        foreach (var propItem in prop.Properties())
+                        {
+                            if (IsParserParseData)
+                            {
+                                if (propItem.Value is JObject itemWords && itemWords != null){
+                                    foreach (var wordItem in itemWords.Properties())
+                                    {
+                                        if (wordItem.Value is JObject wordItemValue && wordItemValue != null)
+                                        {
+                                            foreach (var wordItemValueProp in wordItemValue.Properties())
+                                            {
+                                                var wordItemValuePropName = wordItemValueProp.Name.ToLower();
+                                                // Only the first property of the innermost object is
+                                                // examined, and idScenario and meaningObject never
+                                                // count as list evidence.
+                                                if (wordItemValuePropName != "idscenario" && wordItemValuePropName != "meaningobject" && wordItemValueProp.Value.Type == JTokenType.Object)
+                                                {
+                                                    column = GetObject<FieldListResult>();
+                                                }
+                                                else
+                                                {
+                                                    isFieldResult = true;
+                                                }
+                                                return;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (propItem.Value.Type == JTokenType.Object)
+                                {
+                                    column = GetObject<FieldListResult>();
+                                    return;
+                                }
+                                // Numbers, booleans and nulls decide nothing, so the scan moves
+                                // on.
+                                if (propItem.Value.Type == JTokenType.Array || propItem.Value.Type == JTokenType.String)
+                                {
+                                    isFieldResult = true;
+                                    return;
+                                }
+                            }                            
+                        }
+                    }
+                }
+            }
+        }
+
+        private T GetObject<T>() where T : IFieldResult, new ()
+        {
+            return new T();
+        }
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using UMAScriptParse.Models.Data.Table;
+
+namespace UMAScriptParse.Models.Converter
+{
+    public class TableConverter : JsonConverter
+    {
+        public override bool CanConvert(Type objectType)
+        {
+            return objectType == typeof(Table);
+        }
+
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            var table = new Table();
+            JObject item = serializer.Deserialize<JObject>(reader);
+            // Populate fills a fresh Table; calling Deserialize<Table> here would select this
+            // converter again and recurse.
+            serializer.Populate(item.CreateReader(), table);
+            return table;
+        }
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            if (value is string val)
+            {
+                serializer.Serialize(writer, value, typeof(string));
+                return;
+            }
+
+
+            if (value is Table tbl )
+            {
+                serializer.Serialize(writer, value, typeof(Table));
+                return;
+            }
+        }
+    }
+}
