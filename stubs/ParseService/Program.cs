@@ -80,13 +80,16 @@ public static class ParseService
             case ColumnTable tables:
                 return new { name = tables.Name, tableResults = tables.ColumnData.Values };
             case ColumnList list:
-                return new { name = list.Name, parserParseData = list.ColumnData.Select(row => new Dictionary<string, object>
-                    { [row.Key] = row.Value.ToDictionary(cell => cell.Key, cell => Parse(cell.Value)) }) };
+                return Parsed(list.Name, list.ColumnData, cells => cells.ToDictionary(cell => cell.Key, cell => Parse(cell.Value)));
             default:
                 var plain = (Column)column;
-                return new { name = plain.Name, parserParseData = plain.ColumnData.Select(row => new Dictionary<string, object>
-                    { [row.Key] = Parse(row.Value) }) };
+                return Parsed(plain.Name, plain.ColumnData, Parse);
         }
+    }
+
+    private static object Parsed<T>(string name, Dictionary<string, T> rows, Func<T, object> parse)
+    {
+        return new { name, parserParseData = rows.Select(row => new Dictionary<string, object> { [row.Key] = parse(row.Value) }) };
     }
 
     private static Dictionary<string, object> Parse(string text)
