@@ -49,6 +49,13 @@ namespace UMAScriptParse.Tests
             AssertReadAs(expected, json, JsonConvert.DeserializeObject<IFieldResult>(json, new FieldResultConverter(), new TableColumnConverter()));
         }
 
+        [Fact]
+        public void ConvertersReadNullAsNull()
+        {
+            Assert.Null(Assert.Single(JsonConvert.DeserializeObject<List<IFieldResult>>("[null]", new FieldResultConverter())));
+            Assert.Null(Assert.Single(JsonConvert.DeserializeObject<List<Table>>("[null]", new TableConverter())));
+        }
+
         [Theory]
         [InlineData(typeof(Column), "{'name':'c','columnData':{'1':'a b','2':'c'}}")]
         [InlineData(typeof(ColumnList), "{'name':'c','columnData':{'1':{'name':'n'},'2':{'name':'m','k':'v'}}}")]
@@ -57,6 +64,15 @@ namespace UMAScriptParse.Tests
         public void TableColumnConverterChoosesTheColumnByItsData(Type expected, string json)
         {
             AssertReadAs(expected, json, JsonConvert.DeserializeObject<IColumn>(json, new TableColumnConverter()));
+        }
+
+        [Fact]
+        public void TableColumnConverterWritesTheColumn()
+        {
+            const string json = "{'name':'c','columnData':{'1':'a'}}";
+            var writer = new JTokenWriter();
+            new TableColumnConverter().WriteJson(writer, JsonConvert.DeserializeObject<IColumn>(json, new TableColumnConverter()), camelCase);
+            Assert.Equal(JObject.Parse(json).ToString(), writer.Token?.ToString());
         }
 
         [Theory]
@@ -86,9 +102,11 @@ namespace UMAScriptParse.Tests
         }
 
         [Fact]
-        public void TableConverterReadsATableWithItsColumns()
+        public void TableConverterReadsAndWritesATableWithItsColumns()
         {
-            AssertReadAs(typeof(Table), TableJson, JsonConvert.DeserializeObject<Table>(TableJson, new TableConverter(), new TableColumnConverter()));
+            var table = JsonConvert.DeserializeObject<Table>(TableJson, new TableConverter(), new TableColumnConverter());
+            AssertReadAs(typeof(Table), TableJson, table);
+            Assert.Equal(JsonConvert.SerializeObject(table), JsonConvert.SerializeObject(table, new TableConverter()));
         }
     }
 }

@@ -23,6 +23,10 @@ namespace UMAScriptParse.Models.Converter
             // The object is buffered so it can be inspected first and then replayed into the
             // chosen instance.
             JObject item = serializer.Deserialize<JObject>(reader);
+            if (item == null)
+            {
+                return null;
+            }
             var properties = item.Properties();
             bool isFieldResult = false;
             foreach (var property in properties)

@@ -111,6 +111,11 @@ namespace UMAScriptParse.Models.Converter
                 serializer.Serialize(writer, value, typeof(Table));
                 return;
             }
+
+            if (value is IColumn)
+            {
+                serializer.Serialize(writer, value);
+            }
         }
     }
 }

@@ -16,6 +16,10 @@ namespace UMAScriptParse.Models.Converter
         {
             var table = new Table();
             JObject item = serializer.Deserialize<JObject>(reader);
+            if (item == null)
+            {
+                return null;
+            }
             // Populate fills a fresh Table; calling Deserialize<Table> here would select this
             // converter again and recurse.
             serializer.Populate(item.CreateReader(), table);
@@ -35,6 +39,14 @@ namespace UMAScriptParse.Models.Converter
             {
                 serializer.Serialize(writer, value, typeof(Table));
                 return;
+            }
+        }
+
+        public override bool CanWrite
+        {
+            get
+            {
+                return false;
             }
         }
     }
