@@ -19,7 +19,7 @@ namespace UMAScriptParse.Models.Converter
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
-            IFieldResult column = null;
+            IFieldResult fieldResult = null;
             // The object is buffered so it can be inspected first and then replayed into the
             // chosen instance.
             JObject item = serializer.Deserialize<JObject>(reader);
@@ -36,36 +36,36 @@ namespace UMAScriptParse.Models.Converter
                 var name = property.Name.ToLower();
                 if (name == "tableresults")
                 {
-                    column = GetObject<FieldTableResult>();
+                    fieldResult = GetObject<FieldTableResult>();
                     break;
                 }
                 if (name == "origindata")
                 {
-                    column = GetObject<FieldParseResult>();
+                    fieldResult = GetObject<FieldParseResult>();
                     break;
                 }
                 // Once a property marks the result as plain, list probing stops, but a later
                 // "tableresults" or "origindata" still decides.
                 if (!isFieldResult)
                 {
-                    CheckFieldResultPropery(property, ref column, ref isFieldResult, name == "parserparsedata");
-                    if (column != null)
+                    CheckFieldResultProperty(property, ref fieldResult, ref isFieldResult, name == "parserparsedata");
+                    if (fieldResult != null)
                     {
                         break;
                     }
                 }
             }
 
-            if (column == null)
+            if (fieldResult == null)
             {
-                 column = GetObject<FieldResult>();                
+                 fieldResult = GetObject<FieldResult>();                
             }
             
             
             // Populate fills the chosen instance's members, which avoids deserializing to the
             // interface and re-entering this converter.
-            serializer.Populate(item.CreateReader(), column);
-            return column;
+            serializer.Populate(item.CreateReader(), fieldResult);
+            return fieldResult;
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace UMAScriptParse.Models.Converter
         /// the shape returns at once. Example: {"items":[{"a":{"x":1}}]} gives FieldListResult,
         /// while {"items":[{"a":"x"}]} marks a plain result.
         /// </summary>
-        private void CheckFieldResultPropery(JProperty property, ref IFieldResult column, ref bool isFieldResult, bool IsParserParseData)
+        private void CheckFieldResultProperty(JProperty property, ref IFieldResult fieldResult, ref bool isFieldResult, bool IsParserParseData)
         {
             if (property.Value is JArray arr && arr != null)
             {
@@ -98,7 +98,7 @@ namespace UMAScriptParse.Models.Converter
                                                 // count as list evidence.
                                                 if (wordItemValuePropName != "idscenario" && wordItemValuePropName != "meaningobject" && wordItemValueProp.Value.Type == JTokenType.Object)
                                                 {
-                                                    column = GetObject<FieldListResult>();
+                                                    fieldResult = GetObject<FieldListResult>();
                                                 }
                                                 else
                                                 {
@@ -114,7 +114,7 @@ namespace UMAScriptParse.Models.Converter
                             {
                                 if (propItem.Value.Type == JTokenType.Object)
                                 {
-                                    column = GetObject<FieldListResult>();
+                                    fieldResult = GetObject<FieldListResult>();
                                     return;
                                 }
                                 // Numbers, booleans and nulls decide nothing, so the scan moves
