@@ -75,20 +75,20 @@ namespace UMAScriptParse.Models.Converter
         /// </summary>
         private void CheckFieldResultProperty(JProperty property, ref IFieldResult fieldResult, ref bool isFieldResult, bool IsParserParseData)
         {
-            if (property.Value is JArray arr && arr != null)
+            if (property.Value is JArray arr)
             {
                 foreach (var arrItem in arr)
                 {
-                    if (arrItem is JObject prop && prop != null)
+                    if (arrItem is JObject prop)
                     {
                         foreach (var propItem in prop.Properties())
                         {
                             if (IsParserParseData)
                             {
-                                if (propItem.Value is JObject itemWords && itemWords != null){
+                                if (propItem.Value is JObject itemWords){
                                     foreach (var wordItem in itemWords.Properties())
                                     {
-                                        if (wordItem.Value is JObject wordItemValue && wordItemValue != null)
+                                        if (wordItem.Value is JObject wordItemValue)
                                         {
                                             foreach (var wordItemValueProp in wordItemValue.Properties())
                                             {

@@ -28,14 +28,14 @@ namespace UMAScriptParse.Models.Converter
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            if (value is string val)
+            if (value is string)
             {
                 serializer.Serialize(writer, value, typeof(string));
                 return;
             }
 
 
-            if (value is Table tbl )
+            if (value is Table)
             {
                 serializer.Serialize(writer, value, typeof(Table));
                 return;
