@@ -59,9 +59,9 @@ namespace UMAScriptParse.Methods
 
 		private static Result Post(string url, string data, string contentType)
 		{
-			// Timeout argument 7_200000 is 7,200,000; if it is in milliseconds, that is two hours,
+			// Timeout argument 7_200_000: if it is in milliseconds, that is two hours,
 			// sized for long parsing jobs.
-			return WebUtils.Post(url, data, contentType, 7_200000);
+			return WebUtils.Post(url, data, contentType, 7_200_000);
 		}
 
 		#region UMASP

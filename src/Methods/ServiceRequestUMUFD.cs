@@ -29,7 +29,7 @@ namespace UMAScriptParse.Methods
 		/// </summary>
 		private static Result Post(string url, string data, string contentType)
 		{
-			return WebUtils.Post(url, data, contentType, 7_200000);
+			return WebUtils.Post(url, data, contentType, 7_200_000);
 		}
 
 		/// <summary>
